@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Clicking closes the pause overlay before opening the main menu, so menuID ends at 1, unlike the
+/// Enter-key path.
+/// </summary>
+public class MenuOptionExitToMenu : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler
+{
+    MenuManager mm;
+    public int MenuIndex;
+
+    void Start()
+    {
+        mm = GameObject.Find("MenuManager").GetComponent<MenuManager>();
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        mm.GetComponent<MenuManager>().togglePauseMenu(false);
+        mm.GetComponent<MenuManager>().toggleMainMenu(true);
+    }
+
+    public void OnPointerEnter(PointerEventData eventData)
+    {
+        mm.setActive(MenuIndex);
+    }
+}
