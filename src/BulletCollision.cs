@@ -12,9 +12,7 @@ public class BulletCollision : MonoBehaviour {
         string tag = other.gameObject.tag;
         switch (tag)
         {
-            // Tag matching is case sensitive, so this lowercase "player" case does not match
-            // "Player"; those hits fall to default.
-            case "player":
+            case "Player":
                 break;
             case "BulletPass":
                 break;

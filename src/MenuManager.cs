@@ -194,11 +194,10 @@ public class MenuManager : MonoBehaviour {
                             togglePauseMenu(false);
                             break;
                         case 2:
-                            // Opening the main menu sets menuID to 1. The pause close that follows
-                            // then sets menuID back to 0, so the main menu is drawn without
-                            // keyboard navigation.
-                            toggleMainMenu(true);
+                            // The pause close runs first, so opening the main menu leaves menuID
+                            // at 1 and the main menu keeps its keyboard navigation.
                             togglePauseMenu(false);
+                            toggleMainMenu(true);
                             break;
                     }
                     break;

@@ -2,8 +2,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 
 /// <summary>
-/// Clicking closes the pause overlay before opening the main menu, so menuID ends at 1, unlike the
-/// Enter-key path.
+/// Clicking closes the pause overlay before opening the main menu, so menuID ends at 1.
 /// </summary>
 public class MenuOptionExitToMenu : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler
 {
