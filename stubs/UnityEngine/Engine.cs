@@ -210,7 +210,7 @@ namespace UnityEngine
 		{
 			pointerEvents.Add(() =>
 			{
-				foreach (T handler in target.activeInHierarchy ? target.GetComponents<T>() : new T[0])
+				foreach (T handler in target != null && target.activeInHierarchy ? target.GetComponents<T>() : new T[0])
 				{
 					Try(handler + "." + message, () => send(handler));
 				}
