@@ -145,9 +145,9 @@ public class MenuManager : MonoBehaviour {
             }
         }
 
-        // The PlayerPrefs flag decides the direction. Escape during the main menu also opens the
-        // pause overlay, because nothing here checks menuID first.
-        if (Input.GetKeyUp(KeyCode.Escape))
+        // The PlayerPrefs flag decides the direction. Escape does nothing while the main menu is
+        // open.
+        if (Input.GetKeyUp(KeyCode.Escape) && menuID != 1)
         {
             if (PlayerPrefs.GetInt("Paused") == 0)
             {

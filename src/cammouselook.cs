@@ -20,14 +20,14 @@ public class CamMouseLook : MonoBehaviour
 		updateLockState();
 	}
 
-	void FixedUpdate()
+	void LateUpdate()
 	{
 		// Looking runs only while the stored "Paused" value is 0; a missing key also reads as 0.
 		if(PlayerPrefs.GetInt("Paused") == 0)
 		{
 			var mouseDir = new Vector2(Input.GetAxisRaw("Mouse X"), Input.GetAxisRaw("Mouse Y"));
 			// Input is scaled by sensitivity times smoothing, then moved 1/smoothing of the way
-			// toward it each step, e.g. at 2 and 2 a full value of 4 is approached in halves.
+			// toward it each frame, e.g. at 2 and 2 a full value of 4 is approached in halves.
 			mouseDir = Vector2.Scale(mouseDir, new Vector2(sensitivity * smoothing, sensitivity * smoothing));
 			smoothV.x = Mathf.Lerp(smoothV.x, mouseDir.x, 1f / smoothing);
 			smoothV.y = Mathf.Lerp(smoothV.y, mouseDir.y, 1f / smoothing);

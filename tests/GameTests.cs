@@ -91,6 +91,8 @@ public class GameTests
 	public void MainMenuByKeys()
 	{
 		Assert.True(Selected("Play"));
+		Play("key Escape");
+		Assert.False(Active("Paused"));
 		Repeat("key DownArrow", 4);
 		Assert.True(Selected("Exit"));
 		Assert.False(Selected("Credits"));
@@ -169,6 +171,12 @@ public class GameTests
 		Vector3 facing = Game.Named("Player").transform.forward;
 		Assert.Equal(41.83 + 40, Math.Atan2(facing.x, facing.z) * 180 / Math.PI, 1);
 		Assert.Equal(0f, Game.Named("PlayerCamera").transform.forward.y, 3);
+		// A frame shorter than a physics step turns the view the same.
+		Engine.Mouse(10f, 0f);
+		Engine.Frame(0.01f);
+		Play("wait 2");
+		facing = Game.Named("Player").transform.forward;
+		Assert.Equal(41.83 + 80, Math.Atan2(facing.x, facing.z) * 180 / Math.PI, 1);
 		Play("mouse 0 100", "wait 2");
 		Assert.Equal(Math.Sin(66 * Math.PI / 180), Game.Named("PlayerCamera").transform.forward.y, 3);
 	}

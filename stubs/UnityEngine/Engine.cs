@@ -115,6 +115,9 @@ namespace UnityEngine
 	{
 		internal static List<GameObject[]> touching = new List<GameObject[]>();
 		static List<Action> pointerEvents = new List<Action>();
+		// Unity's default physics step, and the frame time not yet stepped.
+		const float fixedStep = 0.02f;
+		static float fixedTime;
 
 		public static IEnumerable<GameObject> objects { get { return GameObject.all; } }
 
@@ -129,14 +132,15 @@ namespace UnityEngine
 			PlayerPrefs.values.Clear();
 			Application.Reset();
 			Time.time = 0f;
+			fixedTime = 0f;
 			Cursor.lockState = CursorLockMode.None;
 			Cursor.visible = true;
 			SceneManager.index = 0;
 		}
 
-		// One frame: Start on the scripts not yet started, FixedUpdate, OnTriggerStay for each
-		// touching pair, the pointer's events, Update, LateUpdate; then time moves on and this
-		// frame's input is cleared.
+		// One frame: Start on the scripts not yet started, FixedUpdate once for each physics step
+		// that the frame's time covers, OnTriggerStay for each touching pair, the pointer's events,
+		// Update, LateUpdate; then time moves on and this frame's input is cleared.
 		public static void Frame(float seconds)
 		{
 			Time.deltaTime = seconds;
@@ -148,7 +152,10 @@ namespace UnityEngine
 					Send(script, "Start");
 				}
 			}
-			Broadcast("FixedUpdate");
+			for (fixedTime += seconds; fixedTime >= fixedStep - 0.0001f; fixedTime -= fixedStep)
+			{
+				Broadcast("FixedUpdate");
+			}
 			foreach (GameObject[] pair in touching.ToArray())
 			{
 				Send(pair[0], "OnTriggerStay", pair[1]);
