@@ -229,8 +229,7 @@ public class Conversation : MonoBehaviour
 
     public void incrementProgress()
     {
-        string tempNPCname = ConvoNPC.name;
-        switch (tempNPCname)
+        switch (ConvoNPC.name)
         {
             case "Professor_Vilostrovsac":
                 // The check uses less than or equal, so progress can reach Max plus one, e.g. 6
