@@ -16,8 +16,8 @@ public class MenuOptionExitToMenu : MonoBehaviour, IPointerClickHandler, IPointe
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        mm.GetComponent<MenuManager>().togglePauseMenu(false);
-        mm.GetComponent<MenuManager>().toggleMainMenu(true);
+        mm.togglePauseMenu(false);
+        mm.toggleMainMenu(true);
     }
 
     public void OnPointerEnter(PointerEventData eventData)

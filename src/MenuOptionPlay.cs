@@ -16,7 +16,7 @@ public class MenuOptionPlay : MonoBehaviour, IPointerClickHandler, IPointerEnter
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        mm.GetComponent<MenuManager>().toggleMainMenu(false);
+        mm.toggleMainMenu(false);
     }
 
     public void OnPointerEnter(PointerEventData eventData)

@@ -16,7 +16,7 @@ public class MenuOptionResume : MonoBehaviour, IPointerClickHandler, IPointerEnt
 
     public void OnPointerClick(PointerEventData eventData)
     {
-        mm.GetComponent<MenuManager>().togglePauseMenu(false);
+        mm.togglePauseMenu(false);
     }
 
     public void OnPointerEnter(PointerEventData eventData)
